@@ -83,6 +83,7 @@ public class SettingController : MonoBehaviour {
 	void OnclickClose()
 	{
 		AudioController.Instance.SoundButtonClose();
+		Time.timeScale = 1;
 		Destroy(gameObject);
 	}
 }

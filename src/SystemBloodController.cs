@@ -22,6 +22,15 @@ public class SystemBloodController : MonoBehaviour {
 		transform.DOMoveY (transform.position.y + Random.Range (0.8f, 1.5f), Random.Range (0.5f, 0.8f), false).SetEase (Ease.Linear).SetDelay (0.2f).OnComplete (DestroyObject);
 	}
 
+	/// <summary>
+	/// Shows blood rising from pos; the battle's hits call this.
+	/// </summary>
+	public static void Show (Vector3 pos, int blood, int type) {
+		GameObject number = Instantiate (Resources.Load ("UIGamePlay/blood"), pos, Quaternion.identity) as GameObject;
+		number.GetComponent<SystemBloodController> ().blood = blood;
+		number.GetComponent<SystemBloodController> ().type = type;
+	}
+
 	void DestroyObject () {
 		Destroy (gameObject);
 	}
