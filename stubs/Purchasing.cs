@@ -50,11 +50,7 @@ namespace UnityEngine.Purchasing
 		public ProductDefinition definition;
 		public bool availableToPurchase = true;
 		public string receipt;
-		public Product(string id, ProductType type, string receipt = null)
-		{
-			definition = new ProductDefinition { id = id, storeSpecificId = id, type = type };
-			this.receipt = receipt;
-		}
+		public Product(string id, ProductType type) => definition = new ProductDefinition { id = id, storeSpecificId = id, type = type };
 	}
 
 	public class ProductCollection
