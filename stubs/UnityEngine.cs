@@ -161,7 +161,6 @@ namespace UnityEngine
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
 		public static Vector3 operator *(Vector3 a, float f) => new Vector3(a.x * f, a.y * f, a.z * f);
-		public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:0.##}, {1:0.##}, {2:0.##})", x, y, z);
 	}
 
 	public struct Vector4
@@ -228,9 +227,9 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public bool mute, isPlaying;
-		public void Play() => isPlaying = true;
-		public void PlayOneShot(AudioClip clip) => isPlaying = true;
+		public bool mute;
+		public void Play() { }
+		public void PlayOneShot(AudioClip clip) { }
 	}
 
 	public class WaitForSeconds
