@@ -45,9 +45,11 @@ public static class Program
 
 	static void Report()
 	{
+		// Listing the buttons first runs the Start of what has just been made, which may print.
+		string buttons = string.Join(" ", Engine.Buttons().Select(button => button.gameObject.name).Distinct());
 		foreach (string happened in Engine.Output) Console.WriteLine("  " + happened);
 		Engine.Output.Clear();
-		Console.WriteLine("  buttons: " + string.Join(" ", Engine.Buttons().Select(button => button.gameObject.name).Distinct()));
+		Console.WriteLine("  buttons: " + buttons);
 	}
 
 	static void Show()

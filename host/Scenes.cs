@@ -45,7 +45,7 @@ public static class Scenes
 			string name = "background" + i;
 			Engine.AddResource("UIGamePlay/" + i, () => Sprite(Obj(name), name).gameObject);
 		}
-		Engine.AddResource("UIGamePlay/blood", () => Panel<SystemBloodController>("damage"));
+		Engine.AddResource("UIGamePlay/blood", () => Fill(Obj("damage").AddComponent<SystemBloodController>()).gameObject);
 		Engine.AddResource("UIGamePlay/coin", () => Sprite(Obj("coin"), "coin").gameObject.AddComponent<CoinDrop>().gameObject);
 		Engine.AddResource("UIGamePlay/hit", HitEffect);
 		for (int i = 0; i < 27; i++)
@@ -63,6 +63,14 @@ public static class Scenes
 		GameObject go = new GameObject(name);
 		go.transform.parent = parent;
 		go.transform.localPosition = new Vector3(x, y, 0);
+		return go;
+	}
+
+	/// <summary>A popup's root, with the backing (a collider that is no button) that takes every tap beneath it.</summary>
+	static GameObject Popup(string name)
+	{
+		GameObject go = Obj(name);
+		go.AddComponent<BoxCollider>();
 		return go;
 	}
 
@@ -123,7 +131,7 @@ public static class Scenes
 	/// </summary>
 	static GameObject Panel<T>(string name, params (string button, string message)[] buttons) where T : MonoBehaviour
 	{
-		GameObject panel = Obj(name);
+		GameObject panel = Popup(name);
 		T script = panel.AddComponent<T>();
 		for (int i = 0; i < buttons.Length; i++)
 		{
@@ -170,6 +178,9 @@ public static class Scenes
 		controller.btnSkill = Button("skill", shop, "OnclickBtnLowerLeft", 1, -2, -3).transform;
 		controller.btnSpecial = Button("special", shop, "OnclickBtnLowerLeft", 2, -1, -3).transform;
 		controller.UnlockCha = Button("unlock", shop, "OnclickUnlock", -1, 0, -2);
+		// The price and its coin or gem icon are on the unlock button, and hide with it.
+		controller.textMeshPrice = Obj("textMeshPrice", controller.UnlockCha.transform).AddComponent<tk2dTextMesh>();
+		controller.spriteCoin = Obj("spriteCoin", controller.UnlockCha.transform).AddComponent<tk2dSprite>();
 		controller.Gift = Button("gift", shop, "OnclickGift", -1, 4, 2);
 		Button("next", shop, "OnclickNextCharacter", -1, 1, 0);
 		Button("back", shop, "OnclickBackCharater", -1, -4, 0);
@@ -284,7 +295,7 @@ public static class Scenes
 
 	static GameObject CharacterPanel()
 	{
-		GameObject panel = Obj("character-panel");
+		GameObject panel = Popup("character-panel");
 		SystemCharacterController controller = panel.AddComponent<SystemCharacterController>();
 		Fill(panel.AddComponent<InfoCharacterController>());
 		controller.btnStart = Button("play", panel, "OnclickStartGame", -1, 3, -2);
@@ -296,7 +307,7 @@ public static class Scenes
 
 	static GameObject ExpPanel()
 	{
-		GameObject panel = Obj("exp-panel");
+		GameObject panel = Popup("exp-panel");
 		UpgradeExpController controller = panel.AddComponent<UpgradeExpController>();
 		controller.btnExp = Button("book1", panel, "OnclickUpExp", 0, -2, -2).transform;
 		Button("book2", panel, "OnclickUpExp", 1, 0, -2);
@@ -308,7 +319,7 @@ public static class Scenes
 
 	static GameObject SkillPanel()
 	{
-		GameObject panel = Obj("skill-panel");
+		GameObject panel = Popup("skill-panel");
 		UpgradeSkillController controller = panel.AddComponent<UpgradeSkillController>();
 		for (int i = 3; i >= 0; i--)
 			controller.btnUpSkill1 = Button("upgrade" + (i + 1), panel, "OnclickUpgradeSkill", i, 2, 1 - i).transform;
@@ -321,7 +332,7 @@ public static class Scenes
 
 	static GameObject ShopPanel()
 	{
-		GameObject panel = Obj("shop-panel");
+		GameObject panel = Popup("shop-panel");
 		SystemShopController controller = panel.AddComponent<SystemShopController>();
 		string[] tabs = { "coins", "gems", "packages" };
 		controller.tabs = new GameObject[3];

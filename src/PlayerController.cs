@@ -127,8 +127,10 @@ public class PlayerController : MonoBehaviour {
 
 	public void OnclickSpecial () {
 		ultimate.Ultimate ();
-		if (tu != null)
+		if (tu != null) {
 			Destroy (tu);
+			GameManager.Tutorial = 1;
+		}
 	}
 
 	public void GetHit (int dmg) {

@@ -102,6 +102,9 @@ public class SystemCharacterController : MonoBehaviour {
 		if (GameManager.Tutorial == 3 && menuShopcon != null) {
 			menuShopcon.GetComponent<MenuShopController> ().tutorial4 ();
 		}
+		if (typeBoard == 0) {
+			menuShopcon.GetComponent<MenuShopController> ().SetInfoChar ();
+		}
 		Destroy (gameObject);
 	}
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Lose popup: replay the stage or go home to the map.
+/// Lose popup: replay the stage, or go home through the loading screen to the hero shop.
 /// </summary>
 public class SystemLoseController : MonoBehaviour {
 
@@ -20,6 +20,6 @@ public class SystemLoseController : MonoBehaviour {
 
 	void OnclickHome () {
 		AudioController.Instance.SoundButtonAll ();
-		SceneManager.LoadScene ("SelectMap");
+		SceneManager.LoadScene ("LoadingShop");
 	}
 }

@@ -41,7 +41,7 @@ public class SystemWinController : SystemLoseController {
 		if (GameManager.stage < 42) {
 			SceneManager.LoadScene ("LoadingGamePlay");
 		} else {
-			SceneManager.LoadScene ("SelectMap");
+			SceneManager.LoadScene ("LoadingShop");
 		}
 	}
 }

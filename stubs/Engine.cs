@@ -59,12 +59,7 @@ namespace UnityEngine
 			frame++;
 			Time.deltaTime = Step * Time.timeScale;
 			time += Time.deltaTime;
-			foreach (MonoBehaviour behaviour in Behaviours())
-				if (!behaviour.started && behaviour.enabled)
-				{
-					behaviour.started = true;
-					Call(behaviour, "Start", null);
-				}
+			Starts();
 			foreach (MonoBehaviour behaviour in Behaviours())
 				if (behaviour.started && behaviour.enabled && !behaviour.destroyed && behaviour.gameObject.activeInHierarchy)
 					Call(behaviour, "Update", null);
@@ -78,6 +73,17 @@ namespace UnityEngine
 			DG.Tweening.Tweener.UpdateAll(Time.deltaTime);
 			Triggers();
 			EndFrame();
+		}
+
+		/// <summary>Runs Start on each active behaviour that has not run it: before a frame, a tap or a look at the buttons.</summary>
+		static void Starts()
+		{
+			foreach (MonoBehaviour behaviour in Behaviours())
+				if (!behaviour.started && behaviour.enabled)
+				{
+					behaviour.started = true;
+					Call(behaviour, "Start", null);
+				}
 		}
 
 		static List<MonoBehaviour> Behaviours() =>
@@ -123,10 +129,23 @@ namespace UnityEngine
 			Random.generator = new System.Random(1);
 		}
 
-		/// <summary>Buttons that a tap reaches: active, with their collider, if any, enabled.</summary>
-		public static IEnumerable<tk2dUIItem> Buttons() =>
-			objects.Where(go => go.activeInHierarchy).Select(go => go.GetComponent<tk2dUIItem>())
+		/// <summary>
+		/// Buttons that a tap reaches: active, with their collider, if any, enabled, and not beneath a
+		/// popup's backing. A backing is an enabled collider that is no button: it takes every tap on
+		/// what was made before it, its own children aside.
+		/// </summary>
+		public static IEnumerable<tk2dUIItem> Buttons()
+		{
+			Starts();
+			List<GameObject> active = objects.Where(go => go.activeInHierarchy).ToList();
+			int top = active.FindLastIndex(go => go.GetComponent<tk2dUIItem>() == null && go.GetComponent<BoxCollider>() != null && go.GetComponent<BoxCollider>().enabled);
+			return active.Where((go, i) => i >= top || Within(go.transform, active[top].transform))
+				.Select(go => go.GetComponent<tk2dUIItem>())
 				.Where(item => item != null && (item.GetComponent<BoxCollider>() == null || item.GetComponent<BoxCollider>().enabled)).ToList();
+		}
+
+		static bool Within(Transform transform, Transform root) =>
+			!(transform is null) && (ReferenceEquals(transform, root) || Within(transform.parent, root));
 
 		/// <summary>Taps the newest reachable button of that name; the tap's frame then runs.</summary>
 		public static bool Tap(string name)

@@ -87,6 +87,7 @@ public class JobTests : Play
 		Assert.Equal(1, GameManager.levelPlayer[1]);
 		Assert.Equal(1, GameManager.idplayer);
 		Assert.False(Can("unlock"));
+		Assert.Null(Named("textMeshPrice"));
 	}
 
 	[Fact]
@@ -125,6 +126,9 @@ public class JobTests : Play
 		Assert.Equal(1, GameManager.numberBookExp[0]);
 		Assert.Equal("29/43", Text("textMeshExp"));
 		Assert.Equal("Lv 3", Text("textmeshLevelHr"));
+		Tap("close");
+		Tap("close");
+		Assert.Equal("3", Text("textMeshInfo0"));
 	}
 
 	[Fact]
@@ -188,9 +192,13 @@ public class JobTests : Play
 		Assert.True(Can("stage2"));
 		Tap("pack3");
 		Assert.Equal("pack5", Named("spriteFrame").GetComponent<tk2dSprite>().spriteName);
+		Assert.False(Can("stage1") || Can("nextmap") || Can("hard"));
 		Tap("close");
 		Tap("back");
 		Assert.Equal("MenuShop", Engine.scene);
+		// The map's stages are closed by their Start, which runs before the first tap.
+		Tap("battle");
+		Assert.False(Can("stage10"));
 	}
 
 	[Fact]
@@ -330,6 +338,7 @@ public class JobTests : Play
 		AudioSource music = Find<UIGamePlayController>().AudioGamePlay;
 		Tap("pause");
 		Assert.Equal(0, Time.timeScale);
+		Assert.Equal(new[] { "music", "sound", "close" }, Engine.Buttons().Select(button => button.gameObject.name));
 		Wait(5);
 		Assert.Empty(GameManager.AllEnemy);
 		Tap("music");
@@ -362,7 +371,10 @@ public class JobTests : Play
 		Hand(3);
 		Wait(4);
 		Assert.Equal("GamePlay", Engine.scene);
-		Hand(3);
+		// The special tapped without the hand ends the hand's step as the hand's own tap does.
+		Hand(2);
+		Wait(1.2f);
+		Tap("special");
 		Assert.Equal(1, GameManager.Tutorial);
 		Assert.True(GameManager.isStop);
 		Wait(8);
@@ -371,9 +383,17 @@ public class JobTests : Play
 			Tap("attack");
 			Wait(0.3f);
 		}
+		Tap("next");
+		Wait(4);
+		Assert.Contains("Tutorial=1", File.ReadAllLines(save));
+		Assert.Equal(1, GameManager.stage);
+		Assert.False(Can("hand"));
+		Find<PlayerController>().GetHit(100000);
+		Wait(2.1f);
 		Tap("home");
-		Tap("back");
+		Wait(3);
 		Assert.Equal("MenuShop", Engine.scene);
+		Assert.False(Find<AudioController>().BGmusic.mute);
 		Hand(4);
 		Assert.Equal(2, GameManager.Tutorial);
 		Assert.Equal(2, GameManager.numberBookExp[0]);
@@ -409,7 +429,9 @@ public class JobTests : Play
 		Assert.True(Printed("rate: prompt shown"));
 		Assert.Equal(1, GameManager.countAds);
 		Tap("home");
-		Tap("back");
+		Wait(3);
+		Assert.Equal("MenuShop", Engine.scene);
+		Assert.False(Find<AudioController>().BGmusic.mute);
 		Tap("rate");
 		Assert.Equal(1, GameManager.rate);
 		Tap("giftcode");

@@ -148,6 +148,8 @@ public class RuleTests : Play
 		GameManager.isHard = true;
 		GameManager.stage = 0;
 		Tap("home");
+		Wait(3);
+		Tap("battle");
 		Tap("stage1");
 		Tap("play");
 		Wait(4);
@@ -184,7 +186,7 @@ public class RuleTests : Play
 		Assert.Null(Named("lose-panel"));
 		Assert.NotNull(Named("win-panel"));
 		Tap("home");
-		Assert.Equal("SelectMap", Engine.scene);
+		Assert.Equal("LoadingShop", Engine.scene);
 	}
 
 	[Fact]
@@ -204,6 +206,7 @@ public class RuleTests : Play
 		Tap("receive");
 		Tap("gift15");
 		Assert.Equal(888888888 + 15, GameManager.totalGem);
+		Tap("receive");
 		Tap("hard");
 		Assert.False(Can("gift9") || Can("gift15"));
 		Assert.Equal(0f, GameManager.bonusGiftStarsHard[0].x);
