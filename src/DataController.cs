@@ -213,7 +213,7 @@ public class DataController
         },
         new int[]
         {
-            177,
+            148,
             170,
             195,
             253

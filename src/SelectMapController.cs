@@ -289,6 +289,9 @@ public class SelectMapController : MonoBehaviour {
 
 		private void OnclickHard () {
 				AudioController.Instance.SoundButtonAll ();
+				// As with the map arrows, a mode change waits for the slide to finish.
+				if (isComplete)
+						return;
 				GameManager.isHard = true;
 				SetMap ();
 				// Stages are refreshed after SetMap has switched modes, so each stage reads the
@@ -299,6 +302,8 @@ public class SelectMapController : MonoBehaviour {
 
 		private void OnclickEasy () {
 				AudioController.Instance.SoundButtonAll ();
+				if (isComplete)
+						return;
 				GameManager.isHard = false;
 				SetMap ();
 				SetStage ();

@@ -141,6 +141,9 @@ public class JobTests : Play
 		Assert.Equal(2f, GameManager.levelSkill[0].x);
 		Assert.Equal(888888888 - 124, GameManager.totalCoin);
 		Assert.Equal("Lv 2", Text("textMeshlevelSkill0"));
+		Tap("back");
+		Tap("back");
+		Assert.Equal("148", Text("textmeshprice0"));
 	}
 
 	[Fact]
