@@ -117,7 +117,7 @@ public class DataController
     };
 
     /// <summary>
-    /// Experience needed for each level, indexed by level. The final 0 marks the highest level, and
+    /// Experience needed for each level, indexed by level - 1. The final 0 marks level 60, and
     /// code that divides by it or compares against it needs to handle that case.
     /// </summary>
     public static int[] MaxExpHr = new int[]

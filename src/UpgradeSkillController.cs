@@ -258,7 +258,7 @@ public class UpgradeSkillController : MonoBehaviour {
 		CRIT= DataController.InfoCritHr[idCha] + GameManager.IncreaseSpecial[3];
 
 		InfoHr[0].text= Level.ToString();
-		// At level 60 there is no MaxExpHr entry, so fixed text is shown instead.
+		// At level 60 the MaxExpHr entry is the final 0, so fixed text is shown instead.
 		if (Level < 60) {
 			InfoHr [1].text = GameManager.ExpPlayer [idCha] + "/" + DataController.MaxExpHr [Level-1].ToString ();
 		} else {
