@@ -73,10 +73,10 @@ public class InfoCharacterController : MonoBehaviour {
 	{
 		// The bar x offset is stat/max minus 1, so 0 means a full bar and -1 an empty one; a stat
 		// over max overshoots.
-		clipInfo[0].ClipRect = new Rect( -1+ (float)HP/(float) DataController.maxHPHr[idHr] , 0, 1, 1) ;
-		clipInfo[1].ClipRect = new Rect( -1+ (float)ATK/(float) DataController.maxATKHr[idHr]  , 0, 1, 1);
-		clipInfo[2].ClipRect = new Rect( -1+ (float)DEF/(float) DataController.maxDefHr[idHr]  , 0, 1, 1) ;
-		clipInfo[3].ClipRect = new Rect( -1+ (float)CRIT/(float) DataController.maxCritHr[idHr] , 0, 1, 1) ;
+		clipInfo[0].ClipRect = new Rect( -1+ (float)HP/DataController.maxHPHr[idHr] , 0, 1, 1) ;
+		clipInfo[1].ClipRect = new Rect( -1+ (float)ATK/DataController.maxATKHr[idHr]  , 0, 1, 1);
+		clipInfo[2].ClipRect = new Rect( -1+ (float)DEF/DataController.maxDefHr[idHr]  , 0, 1, 1) ;
+		clipInfo[3].ClipRect = new Rect( -1+ (float)CRIT/DataController.maxCritHr[idHr] , 0, 1, 1) ;
 	}
 	
 }

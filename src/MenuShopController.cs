@@ -220,7 +220,7 @@ public class MenuShopController : MonoBehaviour {
 
 	public void SetBtnLowerLeft(int id)
 	{
-		GameObject lowerbt = (GameObject) Instantiate(Resources.Load("LowerMenuShop/"+id)) as GameObject;
+		GameObject lowerbt = Instantiate(Resources.Load("LowerMenuShop/"+id)) as GameObject;
 		// Each sub-menu prefab id has its own controller that needs a link back to this shop.
 		if(id == 0)
 		{
@@ -246,7 +246,7 @@ public class MenuShopController : MonoBehaviour {
 	{
 		AudioController.Instance.SoundButtonAll();
 		int id = uiitem.gameObject.GetComponent<IndexController>().index;
-		GameObject lowerbt = (GameObject) Instantiate(Resources.Load("LowerMenuShop/3")) as GameObject;
+		GameObject lowerbt = Instantiate(Resources.Load("LowerMenuShop/3")) as GameObject;
 		lowerbt.GetComponent<SystemShopController>().id = id;
 		lowerbt.transform.parent = pointMid;
 		lowerbt.transform.localPosition = Vector3.zero;
@@ -305,7 +305,7 @@ public class MenuShopController : MonoBehaviour {
 	void OnclickGift()
 	{
 		AudioController.Instance.SoundButtonAll();
-        GameObject giftdb = (GameObject) Instantiate(Resources.Load("LowerMenuShop/stGift")) as GameObject;
+        GameObject giftdb = Instantiate(Resources.Load("LowerMenuShop/stGift")) as GameObject;
 		giftdb.transform.parent = pointMid;
 		giftdb.transform.localPosition = Vector3.zero;
 		Gift.SetActive(false);

@@ -315,7 +315,7 @@ public class UIGamePlayController : MonoBehaviour {
 			}
 		}	
 		yield return new WaitForSeconds(2f);
-		GameObject stWin = (GameObject) Instantiate (Resources.Load("UIGamePlay/systemWin")) as GameObject; 	
+		GameObject stWin = Instantiate (Resources.Load("UIGamePlay/systemWin")) as GameObject; 	
 			stWin.GetComponent<SystemWinController>().crrStg = crrStage;
 			stWin.GetComponent<SystemWinController>().numberStars = numberStarsWin;	
 			stWin.GetComponent<SystemWinController>().BonusDiamond(isFirstTime);
@@ -345,7 +345,7 @@ public class UIGamePlayController : MonoBehaviour {
 	IEnumerator AfterLose()
 	{
 		yield return new WaitForSeconds(2f);
-		GameObject stL = (GameObject) Instantiate (Resources.Load("UIGamePlay/systemLose")) as GameObject; 	
+		GameObject stL = Instantiate (Resources.Load("UIGamePlay/systemLose")) as GameObject; 	
 		stL.GetComponent<SystemLoseController>().crrStg = crrStage;
 		stL.transform.parent = pointMid;
 		stL.transform.localPosition = Vector3.zero;

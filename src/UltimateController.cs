@@ -22,7 +22,7 @@ public class UltimateController : MonoBehaviour {
     {
         countUltimate++;
         if(countUltimate<100)
-        clipUltimate.ClipRect = new Rect(0, -1 + (float)countUltimate / 100f, 1, 1);
+        clipUltimate.ClipRect = new Rect(0, -1 + countUltimate / 100f, 1, 1);
 
         if (countUltimate >= 100)
         {	    

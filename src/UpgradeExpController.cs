@@ -58,7 +58,7 @@ public class UpgradeExpController : MonoBehaviour {
 		}
 		else {
 			// MaxExpHr is indexed by level - 1, so this branch only runs for levels 1 to 59.
-			clipExp.ClipRect= new Rect(-1+((float)GameManager.ExpPlayer[idC]/(float)DataController.MaxExpHr[GameManager.levelPlayer[idC]-1]),0,1,1);
+			clipExp.ClipRect= new Rect(-1+((float)GameManager.ExpPlayer[idC]/DataController.MaxExpHr[GameManager.levelPlayer[idC]-1]),0,1,1);
 		}
 
 		// A locked hero shows fixed placeholder values and does not read MaxExpHr.
