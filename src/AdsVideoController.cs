@@ -30,14 +30,14 @@ public class AdsVideoController : MonoBehaviour
             }
             else
             {
-                MNPopup mnPopup2 = new MNPopup("Congratulations", "The Gift has been received successfully!");
-                mnPopup2.AddAction("Ok", delegate
+                MNPopup mnPopup = new MNPopup("Congratulations", "The Gift has been received successfully!");
+                mnPopup.AddAction("Ok", delegate
                 {
                 });
-                mnPopup2.AddDismissListener(delegate
+                mnPopup.AddDismissListener(delegate
                 {
                 });
-                mnPopup2.Show();
+                mnPopup.Show();
             }
             // BonusGift picks the reward kind: 0 gives 500 coins and any other value gives 7 gems,
             // so a new reward type needs its own branch here.
@@ -57,25 +57,25 @@ public class AdsVideoController : MonoBehaviour
         {
             if (Application.systemLanguage == SystemLanguage.Vietnamese)
             {
-                MNPopup mnPopup3 = new MNPopup("Lỗi", "Không hoàn thành Video! Xin thử lại!");
-                mnPopup3.AddAction("Ok", delegate
+                MNPopup mnPopup = new MNPopup("Lỗi", "Không hoàn thành Video! Xin thử lại!");
+                mnPopup.AddAction("Ok", delegate
                 {
                 });
-                mnPopup3.AddDismissListener(delegate
+                mnPopup.AddDismissListener(delegate
                 {
                 });
-                mnPopup3.Show();
+                mnPopup.Show();
             }
             else
             {
-                MNPopup mnPopup4 = new MNPopup("Opps", "Not completed Ads! Please try again!");
-                mnPopup4.AddAction("Ok", delegate
+                MNPopup mnPopup = new MNPopup("Opps", "Not completed Ads! Please try again!");
+                mnPopup.AddAction("Ok", delegate
                 {
                 });
-                mnPopup4.AddDismissListener(delegate
+                mnPopup.AddDismissListener(delegate
                 {
                 });
-                mnPopup4.Show();
+                mnPopup.Show();
             }
         }
     };
@@ -112,9 +112,9 @@ public class AdsVideoController : MonoBehaviour
     }
 
     /// <summary>
-    /// Despite the name, this requests a rewarded video from the ad SDK.
+    /// Requests a rewarded video from the ad SDK.
     /// </summary>
-    public static void LoadUnityAds()
+    public static void LoadVideoAds()
     {
         HZIncentivizedAd.Fetch();
     }
@@ -143,7 +143,7 @@ public class AdsVideoController : MonoBehaviour
             HZIncentivizedAd.SetDisplayListener(listener);
             HZIncentivizedAd.Show();
             // Fetching again right after Show keeps a video loading for the next request.
-            AdsVideoController.LoadUnityAds();
+            AdsVideoController.LoadVideoAds();
         }
         else
         {
@@ -161,16 +161,16 @@ public class AdsVideoController : MonoBehaviour
             }
             else
             {
-                MNPopup mnPopup2 = new MNPopup("Opps", "Faild to load ads! Please try again later!");
-                mnPopup2.AddAction("Ok", delegate
+                MNPopup mnPopup = new MNPopup("Opps", "Faild to load ads! Please try again later!");
+                mnPopup.AddAction("Ok", delegate
                 {
                 });
-                mnPopup2.AddDismissListener(delegate
+                mnPopup.AddDismissListener(delegate
                 {
                 });
-                mnPopup2.Show();
+                mnPopup.Show();
             }
-            AdsVideoController.LoadUnityAds();
+            AdsVideoController.LoadVideoAds();
         }
     }
 }
