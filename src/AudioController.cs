@@ -418,14 +418,14 @@ public class AudioController : MonoBehaviour
     {
         // A null clip throws here when its name is read, so every clip field used by a Sound
         // method must be assigned in the Inspector.
-        GameObject gameObject = new GameObject("Audio: " + clip.name);
-        AudioSource source = gameObject.AddComponent<AudioSource>();
+        GameObject soundObject = new GameObject("Audio: " + clip.name);
+        AudioSource source = soundObject.AddComponent<AudioSource>();
         source.clip = clip;
-        gameObject.GetComponent<AudioSource>().PlayOneShot(clip);
+        soundObject.GetComponent<AudioSource>().PlayOneShot(clip);
         // The object is destroyed only after the full clip length, so the sound is never cut
         // short. Stopping this component's coroutines would leave the object behind.
         yield return new WaitForSeconds(clip.length);
-        UnityEngine.Object.Destroy(gameObject);
+        UnityEngine.Object.Destroy(soundObject);
     }
 
     private AudioSource fxSound;
