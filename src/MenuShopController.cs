@@ -147,8 +147,8 @@ public class MenuShopController : MonoBehaviour {
 
 	void LoadCharacter()
 	{
-		SDAWeapon = Resources.Load("SkeletonPlayer/"+idCha) as Spine.Unity.SkeletonDataAsset;
-        skeletonPlayer.skeletonDataAsset = SDAWeapon;
+		SDAPlayer = Resources.Load("SkeletonPlayer/"+idCha) as Spine.Unity.SkeletonDataAsset;
+        skeletonPlayer.skeletonDataAsset = SDAPlayer;
         // The data asset is reset before Initialize so the new skeleton replaces the previous
         // hero's cached data.
         skeletonPlayer.skeletonDataAsset.Reset();
@@ -158,7 +158,7 @@ public class MenuShopController : MonoBehaviour {
 	}
 
 
-	Spine.Unity.SkeletonDataAsset SDAWeapon;
+	Spine.Unity.SkeletonDataAsset SDAPlayer;
 	
 	public void SetInfoChar()
 	{		

@@ -9,7 +9,7 @@ public class UpgradeExpController : MonoBehaviour {
 
 	public int idC;
 	public Spine.Unity.SkeletonAnimation skeletonPlayer;
-	Spine.Unity.SkeletonDataAsset SDAWeapon;
+	Spine.Unity.SkeletonDataAsset SDAPlayer;
 	public tk2dTextMesh[] textMeshBooks;
 	public tk2dTextMesh textMeshlevel;
 	public tk2dTextMesh textMeshExp;
@@ -78,8 +78,8 @@ public class UpgradeExpController : MonoBehaviour {
 	}
 
 	void LoadCharacter(){
-		SDAWeapon= Resources.Load ("SkeletonPlayer/"+ idC) as Spine.Unity.SkeletonDataAsset;
-		skeletonPlayer.skeletonDataAsset = SDAWeapon;
+		SDAPlayer= Resources.Load ("SkeletonPlayer/"+ idC) as Spine.Unity.SkeletonDataAsset;
+		skeletonPlayer.skeletonDataAsset = SDAPlayer;
 		skeletonPlayer.skeletonDataAsset.Reset ();
 		skeletonPlayer.Initialize (true);
 		skeletonPlayer.state.SetAnimation (0, "animation", true);

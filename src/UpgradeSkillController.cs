@@ -9,7 +9,7 @@ public class UpgradeSkillController : MonoBehaviour {
 	public GameObject stCharac;
 	public GameObject menuShopcon;
 	public Spine.Unity.SkeletonAnimation skeletonPlayer;
-	Spine.Unity.SkeletonDataAsset SDAWeapon;
+	Spine.Unity.SkeletonDataAsset SDAPlayer;
 
 	public tk2dSprite[] iconSkill;
 	public tk2dTextMesh[] textMeshNameSKill;
@@ -74,8 +74,8 @@ public class UpgradeSkillController : MonoBehaviour {
 	}
 
 	void LoadCharacter(){
-		SDAWeapon= Resources.Load ("SkeletonPlayer/"+ idCha) as Spine.Unity.SkeletonDataAsset;
-		skeletonPlayer.skeletonDataAsset = SDAWeapon;
+		SDAPlayer= Resources.Load ("SkeletonPlayer/"+ idCha) as Spine.Unity.SkeletonDataAsset;
+		skeletonPlayer.skeletonDataAsset = SDAPlayer;
 		skeletonPlayer.skeletonDataAsset.Reset ();
 		skeletonPlayer.Initialize (true);
 		skeletonPlayer.state.SetAnimation (0, "animation", true);
