@@ -7,7 +7,7 @@ using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
 
-/// <summary>One test for each job of DESIGN.md, in its order.</summary>
+/// <summary>One test for each thing the game does, from the title screen to the rate prompt.</summary>
 public class JobTests : Play
 {
 	[Fact]
