@@ -47,15 +47,15 @@ public class InfoCharacterController : MonoBehaviour {
 
 	}
 
-	void SetTextInfo(int Level,int a)
+	void SetTextInfo(int Level,int idHr)
 	{
 		// The stat grows linearly from level 1 and adds the special bonus; e.g. base 100, step 10,
 		// bonus 5 at level 3 gives 125.
-		HP = (int) (DataController.InfoBaseHPHr[a] + GameManager.IncreaseSpecial[0] + DataController.IncreaseHPHr[a] * (Level - 1)) ;
-		ATK = DataController.InfoBaseATKHr[a] + GameManager.IncreaseSpecial[1] + DataController.IncreaseATKHr[a] * (Level - 1);
-        DEF = DataController.InfoBaseDefHr[a] + GameManager.IncreaseSpecial[2] + DataController.IncreaseDefHr[a] * (Level - 1);
+		HP = (int) (DataController.InfoBaseHPHr[idHr] + GameManager.IncreaseSpecial[0] + DataController.IncreaseHPHr[idHr] * (Level - 1)) ;
+		ATK = DataController.InfoBaseATKHr[idHr] + GameManager.IncreaseSpecial[1] + DataController.IncreaseATKHr[idHr] * (Level - 1);
+        DEF = DataController.InfoBaseDefHr[idHr] + GameManager.IncreaseSpecial[2] + DataController.IncreaseDefHr[idHr] * (Level - 1);
         // Crit does not scale with level.
-        CRIT = DataController.InfoCritHr[a] + GameManager.IncreaseSpecial[3];
+        CRIT = DataController.InfoCritHr[idHr] + GameManager.IncreaseSpecial[3];
 
 		textmeshLevelHr.text     = "Lv " + Level.ToString();
 		textmeshLevelHr.Commit();	

@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 public class LoadingController : MonoBehaviour {
 
 	public tk2dClippedSprite clipBar;
-	float a;
+	float step;
 	//0: chua load game, 1: loadGamePlay
 	public int typeOfLoading;
 
@@ -17,7 +17,7 @@ public class LoadingController : MonoBehaviour {
 		GameManager.isMSGamePlay = false;
 		// Each tick adds 1.665 / 100 to the clip offset. Sixty ticks total about 1.0, enough to
 		// take the bar from -1 to full.
-		a = 1.665f;
+		step = 1.665f;
 		if (typeOfLoading == 0) {
 			StartCoroutine (EndLoading ());
 		} else {
@@ -28,7 +28,7 @@ public class LoadingController : MonoBehaviour {
 	IEnumerator EndLoading(){
 		for (int i = 0; i < 60; i++) {
 			yield return new WaitForSeconds (0.02f);
-			clipBar.ClipRect = new Rect (clipBar.ClipRect.x + (a / 100), 0, 1, 1);
+			clipBar.ClipRect = new Rect (clipBar.ClipRect.x + (step / 100), 0, 1, 1);
 		}
 		yield return new WaitForSeconds (0.5f);
 		SaveGameController.SaveAllGame();
@@ -41,7 +41,7 @@ public class LoadingController : MonoBehaviour {
 	IEnumerator LoadingGamePlay(){
 		for (int i = 0; i < 40; i++) {
 			yield return new WaitForSeconds (0.025f);
-			clipBar.ClipRect = new Rect (clipBar.ClipRect.x + (a / 100), 0, 1, 1);
+			clipBar.ClipRect = new Rect (clipBar.ClipRect.x + (step / 100), 0, 1, 1);
 		}
 		yield return new WaitForSeconds (1f);
 		// Saves both here and again before the scene load.
@@ -52,7 +52,7 @@ public class LoadingController : MonoBehaviour {
 	IEnumerator EndLoadingGamePlay(){
 		for (int i = 0; i < 20; i++) {
 			yield return new WaitForSeconds (0.015f);
-			clipBar.ClipRect = new Rect (clipBar.ClipRect.x + (a / 100), 0, 1, 1);
+			clipBar.ClipRect = new Rect (clipBar.ClipRect.x + (step / 100), 0, 1, 1);
 		}
 		yield return new WaitForSeconds (0.5f);
 		SaveGameController.SaveAllGame();

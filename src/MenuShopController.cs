@@ -252,17 +252,17 @@ public class MenuShopController : MonoBehaviour {
 		lowerbt.transform.localPosition = Vector3.zero;
 	}
 
-	void SetTextInfo(int Level,int a)
+	void SetTextInfo(int Level,int idHr)
 	{
-		textMeshNameHero.SetSprite(GameManager.namespriteHero[a]);
+		textMeshNameHero.SetSprite(GameManager.namespriteHero[idHr]);
 		textMeshInfo[0].text = Level.ToString();
 		textMeshInfo[0].Commit();
 		// Unlike the info panel, these stats leave out the special bonuses.
-		textMeshInfo[1].text = (DataController.InfoBaseHPHr[a] + DataController.IncreaseHPHr[a] * (Level - 1)).ToString();
+		textMeshInfo[1].text = (DataController.InfoBaseHPHr[idHr] + DataController.IncreaseHPHr[idHr] * (Level - 1)).ToString();
 		textMeshInfo[1].Commit();
-		textMeshInfo[2].text = (DataController.InfoBaseATKHr[a] + DataController.IncreaseATKHr[a] * (Level - 1)).ToString();
+		textMeshInfo[2].text = (DataController.InfoBaseATKHr[idHr] + DataController.IncreaseATKHr[idHr] * (Level - 1)).ToString();
 		textMeshInfo[2].Commit();
-		textMeshInfo[3].text = (DataController.InfoBaseDefHr[a] + DataController.IncreaseDefHr[a] * (Level - 1)).ToString();		
+		textMeshInfo[3].text = (DataController.InfoBaseDefHr[idHr] + DataController.IncreaseDefHr[idHr] * (Level - 1)).ToString();		
 		textMeshInfo[3].Commit();
 	}
  
