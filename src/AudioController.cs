@@ -421,7 +421,7 @@ public class AudioController : MonoBehaviour
         GameObject soundObject = new GameObject("Audio: " + clip.name);
         AudioSource source = soundObject.AddComponent<AudioSource>();
         source.clip = clip;
-        soundObject.GetComponent<AudioSource>().PlayOneShot(clip);
+        source.PlayOneShot(clip);
         // The object is destroyed only after the full clip length, so the sound is never cut
         // short. Stopping this component's coroutines would leave the object behind.
         yield return new WaitForSeconds(clip.length);
